@@ -13,7 +13,8 @@ namespace UnityEngine
 
         /// <summary>
         /// One frame: Start for each script that has become active, then, unless time stands still,
-        /// FixedUpdate and one physics step, then Update. A scene load asked for in it ends it.
+        /// FixedUpdate and one physics step, then Update. A scene load asked for in it ends it, and
+        /// the new scene's scripts start before the next frame.
         /// </summary>
         public static void Frame()
         {
@@ -27,6 +28,7 @@ namespace UnityEngine
             Run("Update");
             Input.released = false;
             SceneManager.Finish();
+            Run("Start");
         }
 
         static void Run(string method)
