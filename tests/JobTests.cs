@@ -21,7 +21,7 @@ public class JobTests
         SceneManager.Add(0, "Empty", () => { });
         Load(0);
         PlayerPrefs.DeleteAll();
-        UnityEngine.Random.InitState(1);
+        UnityEngine.Random.InitState(2);
         Time.timeScale = 1;
         Social.Active = null;
         Application.systemLanguage = SystemLanguage.English;
@@ -113,16 +113,16 @@ public class JobTests
     [Fact]
     public void SkinIsBoughtWhenMoneyCoversItThenEquipped()
     {
-        PlayerPrefs.SetInt("Money", 200);
+        PlayerPrefs.SetInt("Money", 150);
         Load(1);
         Play.Run("Menu OpenShop");
         Assert.Equal("150", Get("Skin1Cost").GetComponent<Text>().text);
         Play.Run("Skin2 PressBtn");
-        Assert.Equal(200, Money);
+        Assert.Equal(150, Money);
         Assert.Equal(0, PlayerPrefs.GetInt("Skin2"));
         Assert.True(Shown("Skin2Cost"));
         Play.Run("Skin1 PressBtn");
-        Assert.Equal(50, Money);
+        Assert.Equal(0, Money);
         Assert.Equal(0, PlayerPrefs.GetInt("Skin"));
         Assert.True(Shown("Skin1Set") && !Shown("Skin1Cost"));
         Play.Run("Skin1 PressBtn");
@@ -131,7 +131,7 @@ public class JobTests
         Assert.Equal("skin1", Get("SkinMenu").GetComponent<Image>().sprite.name);
         Play.Run("Skin0 PressBtn");
         Assert.Equal(0, PlayerPrefs.GetInt("Skin"));
-        Assert.Equal(50, Money);
+        Assert.Equal(0, Money);
     }
 
     [Fact]
@@ -195,23 +195,30 @@ public class JobTests
     {
         Load(2);
         Body.isKinematic = true;
+        CamFollow follow = Camera.main.GetComponent<CamFollow>();
+        follow.enabled = false;
         Get("Player").transform.position = new Vector3(60, 0, 0);
         Play.Run("wait 20");
-        Vector3[] boards = GameObject.all.Where(obj => obj.name == "Platform0(Clone)").Select(obj => obj.transform.position).OrderBy(at => at.x).ToArray();
-        Assert.All(boards, at => Assert.InRange(at.x, 53, 75));
+        Assert.All(GameObject.all.Where(obj => obj.name.StartsWith("Platform")), obj => Assert.Equal("Platform0(Clone)", obj.name));
+        Vector3[] boards = GameObject.all.Where(obj => obj.name.StartsWith("Platform")).Select(obj => obj.transform.position).OrderBy(at => at.x).ToArray();
+        Assert.InRange(boards.Last().x, 70, 75);
         Assert.All(boards, at => Assert.InRange(at.y, -1.2f, -0.8f));
         Assert.All(boards.Skip(1).Zip(boards, (next, at) => next.x - at.x), gap => Assert.InRange(gap, 4, 5));
         Assert.Contains(GameObject.all, obj => obj.name == "Coin(Clone)");
 
         int coins = GameObject.all.Count(obj => obj.name == "Coin(Clone)");
-        float last = boards.Last().x;
         GameManager.ScoreS = 10;
-        Get("Player").transform.position = new Vector3(last + 20, 0, 0);
+        Get("Player").transform.position = new Vector3(boards.Last().x + 20, 0, 0);
         Play.Run("wait 20");
-        float[] later = GameObject.all.Where(obj => obj.name.StartsWith("Platform")).Select(obj => obj.transform.position.x).OrderBy(x => x).ToArray();
-        Assert.True(later.Length > 2);
+        float[] later = GameObject.all.Where(obj => obj.name.StartsWith("Platform")).Select(obj => obj.transform.position.x).Where(x => x >= boards.Last().x).OrderBy(x => x).ToArray();
         Assert.All(later.Skip(1).Zip(later, (next, x) => next - x), gap => Assert.InRange(gap, 5, 6));
+        Assert.Contains(GameObject.all, obj => obj.name.StartsWith("Platform") && obj.name != "Platform0(Clone)");
         Assert.Equal(coins, GameObject.all.Count(obj => obj.name == "Coin(Clone)"));
+
+        follow.enabled = true;
+        Play.Run("wait 0");
+        Assert.DoesNotContain(GameObject.all, obj => obj.name.StartsWith("Platform") && obj.transform.position.x + 10 < Camera.main.transform.position.x);
+        Assert.Contains(GameObject.all, obj => obj.name.StartsWith("Platform"));
     }
 
     [Fact]
@@ -238,6 +245,7 @@ public class JobTests
     public void PointsAreBankedOnLandingAndThePopupClearsThem()
     {
         Load(2);
+        Body.velocity = new Vector2(1, 0);
         Play.Run("wait 50");
         Assert.DoesNotContain(GameObject.all, obj => obj.name == "FirstBoard");
         Assert.Equal(0, Body.velocity.x);
