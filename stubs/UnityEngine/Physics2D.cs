@@ -47,7 +47,7 @@ namespace UnityEngine
         /// </summary>
         internal static void Step(float dt)
         {
-            List<BoxCollider2D> boxes = GameObject.Live<BoxCollider2D>().Where(box => box.enabled).ToList();
+            List<BoxCollider2D> boxes = GameObject.Live<BoxCollider2D>();
             List<Rigidbody2D> bodies = GameObject.Live<Rigidbody2D>();
             foreach (Rigidbody2D body in bodies)
             {
@@ -102,7 +102,7 @@ namespace UnityEngine
         {
             RaycastHit2D hit = new RaycastHit2D();
             float first = 2;
-            foreach (BoxCollider2D box in GameObject.Live<BoxCollider2D>().Where(box => box.enabled && !box.isTrigger))
+            foreach (BoxCollider2D box in GameObject.Live<BoxCollider2D>().Where(box => !box.isTrigger))
             {
                 Vector2 at = box.transform.position;
                 float low = 0;
