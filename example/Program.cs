@@ -52,9 +52,16 @@ public static class Play
     /// </summary>
     public static string Screen()
     {
-        return Application.loadedLevelName + ": " + string.Join(" | ", GameObject.Live<RectTransform>().Select(ui => ui.gameObject).Select(ui =>
-            ui.name + (ui.GetComponent<Text>()?.enabled == true ? " \"" + ui.GetComponent<Text>().text + "\"" : "")
-            + (ui.GetComponent<Slider>() != null ? " " + ui.GetComponent<Slider>().value.ToString("0.00") : "")
-            + (ui.GetComponent<Image>()?.sprite != null ? " [" + ui.GetComponent<Image>().sprite.name + "]" : "")));
+        return Application.loadedLevelName + ": " + string.Join(" | ", GameObject.Live<RectTransform>().Select(ui => Show(ui.gameObject)));
+    }
+
+    static string Show(GameObject ui)
+    {
+        Text text = ui.GetComponent<Text>();
+        Slider slider = ui.GetComponent<Slider>();
+        Image image = ui.GetComponent<Image>();
+        return ui.name + (text != null && text.enabled ? " \"" + text.text + "\"" : "")
+            + (slider != null ? " " + slider.value.ToString("0.00") : "")
+            + (image != null && image.sprite != null ? " [" + image.sprite.name + "]" : "");
     }
 }
