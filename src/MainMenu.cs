@@ -17,7 +17,7 @@ public class MainMenu : MonoBehaviour, IRewardedVideoAdListener
     public GameObject SoundOn;
     public GameObject SoundOff;
     public GameObject ShowAds;
-    public int j;
+    public float j;
 
 	void Start () 
     {
@@ -71,7 +71,7 @@ public class MainMenu : MonoBehaviour, IRewardedVideoAdListener
 	
 	void Update () 
     {
-        j += (int)(1 * Time.deltaTime);
+        j += Time.deltaTime;
         if(j >= 5)
         {
             if(Appodeal.isLoaded(Appodeal.REWARDED_VIDEO))
