@@ -91,12 +91,12 @@ public class GameManager : MonoBehaviour
                 // Integer Random.Range excludes the max, so the gap is 4 or 5 units (5 or 6
                 // below).
                 LastXPosSpawn+= Random.Range(4,6);
-                Transform obj = Instantiate(Platforms[Random.Range(0, Platforms.Length-4)],new Vector3(LastXPosSpawn, 0,0), Quaternion.identity);
+                Instantiate(Platforms[Random.Range(0, Platforms.Length-4)],new Vector3(LastXPosSpawn, 0,0), Quaternion.identity);
                 int z = Random.Range(0,50);
                 // z is 0 to 49, so a coin appears 19 times in 50.
                 if(z>30)
                 {
-                    Transform mon = Instantiate(Coin,new Vector3(LastXPosSpawn, 0,0), Quaternion.identity);
+                    Instantiate(Coin,new Vector3(LastXPosSpawn, 0,0), Quaternion.identity);
                 }
             }
         }
@@ -105,7 +105,7 @@ public class GameManager : MonoBehaviour
             if(Player.transform.position.x + 10 > LastXPosSpawn)
             {
                 LastXPosSpawn+= Random.Range(5,7);
-                Transform obj = Instantiate(Platforms[Random.Range(0, Platforms.Length)],new Vector3(LastXPosSpawn, 0,0), Quaternion.identity);
+                Instantiate(Platforms[Random.Range(0, Platforms.Length)],new Vector3(LastXPosSpawn, 0,0), Quaternion.identity);
             }
         }
         if(isGameStop)
