@@ -5,8 +5,8 @@ public class Fons : MonoBehaviour
     public GameObject S1;
     public GameObject S2;
     public float time;
-    float i;
-    float j;
+    float alpha1;
+    float alpha2;
     bool up;
 
     /// <summary>
@@ -14,10 +14,10 @@ public class Fons : MonoBehaviour
     /// </summary>
     private void Start() 
     {
-        i=0;
-        j=1;
-        S1.GetComponent<SpriteRenderer>().color= new Color(255,255,255,i);
-        S2.GetComponent<SpriteRenderer>().color= new Color(255,255,255,j);
+        alpha1=0;
+        alpha2=1;
+        S1.GetComponent<SpriteRenderer>().color= new Color(255,255,255,alpha1);
+        S2.GetComponent<SpriteRenderer>().color= new Color(255,255,255,alpha2);
     }
     private void Update() 
     {
@@ -25,36 +25,36 @@ public class Fons : MonoBehaviour
         // 0.5, one swing takes about 1.8 seconds.
         if(up)
         {
-            if(i<1)
+            if(alpha1<1)
             {
-                i+=time*Time.deltaTime;
-                S1.GetComponent<SpriteRenderer>().color= new Color(255,255,255,i);
+                alpha1+=time*Time.deltaTime;
+                S1.GetComponent<SpriteRenderer>().color= new Color(255,255,255,alpha1);
             }
             else
             {
                 up= false;
             }
-            if(j>0.1f)
+            if(alpha2>0.1f)
             {
-                j-=time*Time.deltaTime;
-                S2.GetComponent<SpriteRenderer>().color= new Color(255,255,255,j);
+                alpha2-=time*Time.deltaTime;
+                S2.GetComponent<SpriteRenderer>().color= new Color(255,255,255,alpha2);
             }
         }
         else
         {
-            if(i>0.1f)
+            if(alpha1>0.1f)
             {
-                i-=time*Time.deltaTime;
-                S1.GetComponent<SpriteRenderer>().color= new Color(255,255,255,i);
+                alpha1-=time*Time.deltaTime;
+                S1.GetComponent<SpriteRenderer>().color= new Color(255,255,255,alpha1);
             }
             else
             {
                 up= true;
             }
-            if(j<1)
+            if(alpha2<1)
             {
-                j+=time*Time.deltaTime;
-                S2.GetComponent<SpriteRenderer>().color= new Color(255,255,255,j);
+                alpha2+=time*Time.deltaTime;
+                S2.GetComponent<SpriteRenderer>().color= new Color(255,255,255,alpha2);
             }
         } 
     }
