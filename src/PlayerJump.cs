@@ -55,7 +55,7 @@ public class PlayerJump : MonoBehaviour
             {
                 if(sliderForse < 1 && isUpSlider == true)
                 {
-                    sliderForse += (time) * Time.deltaTime;
+                    sliderForse += time * Time.deltaTime;
                 }
                 if(isUpSlider == true && sliderForse > 1)
                 {
@@ -67,7 +67,7 @@ public class PlayerJump : MonoBehaviour
                 }
                 if(sliderForse > 0.01f && isUpSlider == false)
                 {
-                    sliderForse -= (time) * Time.deltaTime;
+                    sliderForse -= time * Time.deltaTime;
                 }
                 jumpForseSlider.value = sliderForse;
 

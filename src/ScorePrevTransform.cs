@@ -24,7 +24,7 @@ public class ScorePrevTransform : MonoBehaviour
             // (55/70).
             if(step < 0)
             {
-                step += (70) * Time.deltaTime;
+                step += 70 * Time.deltaTime;
 
                 GetComponent<RectTransform>().localPosition = new Vector3(0, step, 0);
             }
